@@ -153,7 +153,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
         /// <param name="xmlFileName"></param>
         /// <param name="shortcutType"></param>
         /// <returns></returns>
-        public IList<DBShortcutData> getShortcutDataList(string xmlFileName, string shortcutType)
+        public IList<DBShortcutData> getShortcutDataList(string xmlFileName, string shortcutType = null)
         {
             IList<DBShortcutData> dbDataList=null;
             if (null != xmlFileName)

@@ -155,7 +155,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
         /// <param name="newField"> the new value of the field.</param>
         /// <param name="bIsUndo"> a flag indicating whether in Undo process </param>
         /// <returns> the index at which field was set. </returns>
-        public int setField(DBField newField, bool bIsUndo)
+        public int setField(DBField newField, bool bIsUndo = false)
         {
             int nIndex = -1;
             if (null != newField)

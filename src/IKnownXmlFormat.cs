@@ -51,6 +51,6 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
     /// <param name="bForceUpdate">Overrides the missing Shortcut Data errors and creates a new Shortcut data 
     /// in the given file and folder.</param>
     /// <returns>True if the Shortcut Data was Pushed into the correct File Format.</returns>
-    bool updateShortcutData(ref DBShortcutData scData, string filename, bool bForceUpdate);
+    bool updateShortcutData(ref DBShortcutData scData, string filename, bool bForceUpdate = false);
   }
 }
