@@ -88,14 +88,14 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
 
       // These keys equal the category node names, and shortcut nodes reuse their category's key.
       m_pTreeView.ImageList.Images.Add("WorkingFolder", folderIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbSurface", surfaceIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbAlignment", alignmentIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbVAlignment", profileIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbNetwork", pipeNetworkIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbViewFrameGroup", viewFrameGroupIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbPressurePipeNetwork", pressurePipeNetworkIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbCorridor", corridorIcon);
-      m_pTreeView.ImageList.Images.Add("BelretecDbPond", pondIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbSurface", surfaceIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbAlignment", alignmentIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbVAlignment", profileIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbNetwork", pipeNetworkIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbViewFrameGroup", viewFrameGroupIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbPressurePipeNetwork", pressurePipeNetworkIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbCorridor", corridorIcon);
+      m_pTreeView.ImageList.Images.Add("AeccDbPond", pondIcon);
 
       #endregion
 
@@ -208,49 +208,49 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
       TreeNode node;
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbSurface";
+      node.ImageKey = node.SelectedImageKey = "AeccDbSurface";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodeSurfaces;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbAlignment";
+      node.ImageKey = node.SelectedImageKey = "AeccDbAlignment";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodeAlignments;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbVAlignment";
+      node.ImageKey = node.SelectedImageKey = "AeccDbVAlignment";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodeProfiles;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbPond";
+      node.ImageKey = node.SelectedImageKey = "AeccDbPond";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodePonds;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbNetwork";
+      node.ImageKey = node.SelectedImageKey = "AeccDbNetwork";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodePipeNetworks;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbPressurePipeNetwork";
+      node.ImageKey = node.SelectedImageKey = "AeccDbPressurePipeNetwork";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodePressurePipeNetworks;
       treeNodeList.Add(node);
       
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbCorridor";
+      node.ImageKey = node.SelectedImageKey = "AeccDbCorridor";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodeCorridors;
       treeNodeList.Add(node);
 
       node = new TreeNode();
-      node.ImageKey = node.SelectedImageKey = "BelretecDbViewFrameGroup";
+      node.ImageKey = node.SelectedImageKey = "AeccDbViewFrameGroup";
       node.Name = node.ImageKey;
       node.ToolTipText = node.Text = Resource.TreeNodeVFGroups;
       treeNodeList.Add(node);
@@ -366,7 +366,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
       try
       {
           // Only shortcut nodes are named by a Guid. Root and category names such as
-          // "BelretecDbSurface" fail conversion and the exception is ignored, so only shortcut nodes
+          // "AeccDbSurface" fail conversion and the exception is ignored, so only shortcut nodes
           // add ids.
           id = (Guid)System.ComponentModel.TypeDescriptor.GetConverter(id).ConvertFrom(selectedNode.Name);
           if (id != Guid.Empty)
