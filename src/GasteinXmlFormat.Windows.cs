@@ -90,6 +90,16 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
                     {
                         System.IO.Directory.CreateDirectory(subFolderPath);
                     }
+                    subFolderPath = shortcutsFolderPath + directoryBackSlah + pondsFolderName;
+                    if (!System.IO.Directory.Exists(subFolderPath))
+                    {
+                        System.IO.Directory.CreateDirectory(subFolderPath);
+                    }
+                    subFolderPath = shortcutsFolderPath + directoryBackSlah + corridorsFolderName;
+                    if (!System.IO.Directory.Exists(subFolderPath))
+                    {
+                        System.IO.Directory.CreateDirectory(subFolderPath);
+                    }
                 }
                 catch (Exception)
                 {
