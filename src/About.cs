@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Autodesk.Belretec;
 
 namespace Autodesk.Civil3D.ExternalXMLEditor
 {
@@ -9,6 +10,9 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
         {
             InitializeComponent();
             initButton();
+            labelProductName.Text = AssemblyInformation.ProductName;
+            labelVersion.Text = "Version " + AssemblyInformation.ProductVersion;
+            labelCopyright.Text = AssemblyInformation.CopyrightNotice;
         }
 
         /// <summary>

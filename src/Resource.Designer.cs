@@ -47,70 +47,80 @@ namespace Autodesk.Civil3D.ExternalXMLEditor {
         internal static System.Drawing.Bitmap Autodesk {
             get {
                 object obj = ResourceManager.GetObject("Autodesk", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Folder {
             get {
                 object obj = ResourceManager.GetObject("Folder", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Surface {
             get {
                 object obj = ResourceManager.GetObject("Surface", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Alignment {
             get {
                 object obj = ResourceManager.GetObject("Alignment", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap VAlignment {
             get {
                 object obj = ResourceManager.GetObject("VAlignment", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap PipeNetwork {
             get {
                 object obj = ResourceManager.GetObject("PipeNetwork", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap ViewFrameGroup {
             get {
                 object obj = ResourceManager.GetObject("ViewFrameGroup", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap PressurePipeNetwork {
             get {
                 object obj = ResourceManager.GetObject("PressurePipeNetwork", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Corridor {
             get {
                 object obj = ResourceManager.GetObject("Corridor", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Pond {
             get {
                 object obj = ResourceManager.GetObject("Pond", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                // A copy, so the image no longer depends on the stream it was read from.
+                return new System.Drawing.Bitmap((System.Drawing.Bitmap)(obj));
             }
         }
         
