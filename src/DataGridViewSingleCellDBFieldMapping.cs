@@ -38,7 +38,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
         public bool setUiComponentValue(DBShortcutData shortcutData, string componentValue, bool bIsUndo)
         {
             bool bRetVal = false;
-            if (string.IsNullOrEmpty(m_strFieldName) || shortcutData == null || componentValue == null ||
+            if (string.IsNullOrEmpty(m_strFieldName) || shortcutData == null ||
                 (!bIsUndo && false == validateUiComponentValue(componentValue, shortcutData)))
             {
                 return bRetVal;
