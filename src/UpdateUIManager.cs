@@ -197,9 +197,9 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
     }
 
     /// <summary>
-    /// List order is display order. Each Name is the type string passed to getShortcutDataList and
-    /// compared with DBShortcutData.Type in handleTree_getTreeNode, and it doubles as the image
-    /// key.
+    /// List order is display order. Each Name is the type prefix passed to getShortcutDataList and
+    /// compared with the start of DBShortcutData.Type in handleTree_getTreeNode, and it doubles as
+    /// the image key.
     /// </summary>
     private IList<TreeNode> handleTree_buildTree_Categories()
     {
@@ -304,8 +304,8 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
     }
 
     /// <summary>
-    /// Finds a shortcut node through the root, its type and its id. Returns null when any level is
-    /// missing.
+    /// Finds a shortcut node through the root, the category whose name begins its type, and its
+    /// id. Returns null when any level is missing.
     /// </summary>
     private TreeNode handleTree_getTreeNode(string category, Guid id)
     {
@@ -313,12 +313,17 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
       if (m_pTreeView != null && m_pTreeView.Nodes.ContainsKey("WorkingFolder"))
       {
         TreeNode workingFolderNode = m_pTreeView.Nodes["WorkingFolder"];
-        if (workingFolderNode != null && workingFolderNode.Nodes.ContainsKey(category))
+        if (workingFolderNode != null)
         {
-          TreeNode categoryNode = workingFolderNode.Nodes[category];
-          if (categoryNode != null && categoryNode.Nodes.ContainsKey(id.ToString()))
+          foreach (TreeNode categoryNode in workingFolderNode.Nodes)
           {
-            pTreeNode = categoryNode.Nodes[id.ToString()];
+            // The same prefix test that getShortcutDataList filled the category with, so an
+            // alignment offset is found under Alignments.
+            if (string.Compare(category, 0, categoryNode.Name, 0, categoryNode.Name.Length, StringComparison.InvariantCultureIgnoreCase) == 0 &&
+              categoryNode.Nodes.ContainsKey(id.ToString()))
+            {
+              pTreeNode = categoryNode.Nodes[id.ToString()];
+            }
           }
         }
       }

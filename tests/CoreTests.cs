@@ -83,6 +83,11 @@ namespace ShortcutEditor.Tests
             m_edits.editUiComponent(eg.id, "objectname", "Existing Ground");
             Assert.Equal("Existing Ground", Category("AeccDbSurface").Nodes[eg.id.ToString()].Text);
             Assert.Equal("Existing Ground", m_grid.Rows[0].Cells["objectname"].Value);
+
+            // An alignment offset sits under Alignments and its node follows a rename too.
+            DBShortcutData offset = Shortcut("CL Offset");
+            m_edits.editUiComponent(offset.id, "objectname", "Offset Left");
+            Assert.Equal("Offset Left", Category("AeccDbAlignment").Nodes[offset.id.ToString()].Text);
         }
 
         [Fact]
