@@ -888,7 +888,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
                             // Attributes whose names start with "use" hold integer flags. Zero is
                             // stored as false and any other integer as true. A non-integer value
                             // throws, and the catch below ends field loading for this node.
-                            string newFieldName = nodeAttr.Name.Substring(0, 3);
+                            string newFieldName = nodeAttr.Name.Substring(0, Math.Min(3, nodeAttr.Name.Length));
                             if (!String.IsNullOrEmpty(newFieldName) && String.Compare(newFieldName, "use", StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 bool boolVal = (int.Parse(nodeAttr.Value) == 0 ? false : true);
@@ -1103,7 +1103,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
                                 }
                             }
 
-                            string newNodeAttrName = nodeAttrName.Substring(0, 3);
+                            string newNodeAttrName = nodeAttrName.Substring(0, Math.Min(3, nodeAttrName.Length));
                             if (!String.IsNullOrEmpty(newNodeAttrName) && String.Compare(newNodeAttrName, "use", StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 // Boolean "use" fields are written back as "-1" for true and "0"

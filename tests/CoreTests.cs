@@ -61,6 +61,7 @@ namespace ShortcutEditor.Tests
             Assert.IsType<DBBooleanField>(eg.getField("Object*useName"));
             Assert.Equal("True", eg.getField("Object*useName").FieldValue);
             Assert.Equal("False", eg.getField("Object*useHandle").FieldValue);
+            Assert.Equal("7", eg.getField("Object*id").FieldValue);
             Assert.Equal("aeccdbsurface", eg.Type);
             Assert.Equal("aeccdbalignmentoffset", Shortcut("CL Offset").Type);
             Assert.False(eg.modified);
@@ -160,6 +161,7 @@ namespace ShortcutEditor.Tests
             XmlElement obj = (XmlElement)doc.SelectSingleNode("/ProjectInfo/Shortcuts/Shortcut/Criteria/Object");
             Assert.Equal("0", obj.GetAttribute("useName"));
             Assert.Equal("-1", obj.GetAttribute("useHandle"));
+            Assert.Equal("7", obj.GetAttribute("id"));
             Assert.Equal("EG", obj.GetAttribute("name"));
             Assert.Equal(eg.getField("File*path").FieldValue + "\\EG.dwg",
                 doc.SelectSingleNode("//Criteria/File/@name").Value);

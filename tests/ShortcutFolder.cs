@@ -44,7 +44,7 @@ namespace ShortcutEditor.Tests
                 "  <ProjectDesc>Demo project</ProjectDesc>\n  <Shortcuts>\n    <Shortcut name=\"" + name + "\">\n" +
                 "      <DwgRelPath path=\"..\\" + drawing.Replace('/', '\\') + "\"/>\n      <Criteria>\n" +
                 "        <File name=\"" + Path.Combine(Project, drawing) + "\"/>\n" +
-                "        <Object name=\"" + name + "\" type=\"" + type + "\" handleHigh=\"0\" handleLow=\"1234\" useName=\"" +
+                "        <Object name=\"" + name + "\" type=\"" + type + "\" id=\"7\" handleHigh=\"0\" handleLow=\"1234\" useName=\"" +
                 useName + "\" useHandle=\"" + useHandle + "\"/>\n      </Criteria>\n    </Shortcut>\n  </Shortcuts>\n</ProjectInfo>\n");
             return path;
         }
