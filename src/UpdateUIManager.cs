@@ -768,7 +768,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
               editComboBoxCell.Items.AddRange(templateCell.Items);
 
               // if there in no new string to the list
-              if (templateCell.Items.IndexOf(rowCellValue) < 0)
+              if (rowCellValue != null && templateCell.Items.IndexOf(rowCellValue) < 0)
                 editComboBoxCell.Items.Insert(0, rowCellValue);
               
               editComboBoxCell.Value = rowCellValue;

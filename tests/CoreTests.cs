@@ -80,6 +80,13 @@ namespace ShortcutEditor.Tests
             Assert.Equal(1, m_grid.Rows.Count);
             Assert.Equal("Use name", m_grid.Rows[0].Cells["usetomatch"].Value);
 
+            // A use-to-match cell without a value, as for a shortcut without use flags, keeps
+            // none when the column's choices are refreshed.
+            m_grid.Rows[0].Cells["usetomatch"].Value = null;
+            Assert.True(m_ui.handleGrid_udpateEditComboBoxCell("usetomatch"));
+            Assert.Null(m_grid.Rows[0].Cells["usetomatch"].Value);
+            Assert.Equal(3, ((DataGridViewComboBoxCell)m_grid.Rows[0].Cells["usetomatch"]).Items.Count);
+
             DBShortcutData eg = Shortcut("EG");
             m_edits.editUiComponent(eg.id, "objectname", "Existing Ground");
             Assert.Equal("Existing Ground", Category("AeccDbSurface").Nodes[eg.id.ToString()].Text);

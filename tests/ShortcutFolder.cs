@@ -70,10 +70,14 @@ namespace ShortcutEditor.Tests
         {
             DataGridView grid = new DataGridView();
             grid.AllowUserToAddRows = false;
-            foreach (string name in new[] { "type", "objectname", "path", "sourcefile", "usetomatch" })
+            foreach (string name in new[] { "type", "objectname", "path", "sourcefile" })
             {
                 grid.Columns.Add(name, name);
             }
+            DataGridViewComboBoxColumn usetomatch = new DataGridViewComboBoxColumn();
+            usetomatch.Name = "usetomatch";
+            usetomatch.Items.AddRange("Use both", "Use name", "Use handle");
+            grid.Columns.Add(usetomatch);
             return grid;
         }
 
