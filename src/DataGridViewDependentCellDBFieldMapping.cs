@@ -112,7 +112,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
                         {
                             bIsValid = (componentValue[componentValue.Length - 1] != '\\') &&
                                        ((componentValue[componentValue.Length - 1] != '/') &&
-                                        ((!componentValue.Contains(@"\\")) || (componentValue.IndexOf(@"\\", StringComparison.Ordinal) ==0)) &&
+                                        ((!componentValue.Contains(@"\\")) || (componentValue.LastIndexOf(@"\\", StringComparison.Ordinal) ==0)) &&
                                         ((!componentValue.Contains(@"//"))) &&
                                         ((!componentValue.Contains(@"\/"))) &&
                                         ((!componentValue.Contains(@"/\"))) &&
