@@ -143,6 +143,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
             catch (Exception)
             {
                 loadedDoc = null;
+                releaseLock();
             }
             return loadedDoc;
         }
@@ -222,11 +223,12 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
 
             try
             {
-                if (m_fileStream == null)
+                if (m_fileStream == null || !m_fileStream.CanWrite)
                 {
-                    // FileMode.Create truncates an existing file. This only runs when no stream is
-                    // held, which is the case for new files and after loadXml has released its
-                    // stream.
+                    // FileMode.Create truncates an existing file. This runs when no writable stream
+                    // is held: for new files, after loadXml has released its stream, and in place of
+                    // the read-only stream createXmlFile opened.
+                    releaseLock();
                     m_fileStream = new FileStream(m_strXMLFileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 }
                 //Clear the stream as XmlDocument will overwrite but not erase
