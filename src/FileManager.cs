@@ -566,9 +566,10 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
 
                 if (!ret)
                 {
-                    // Failed loads release their XmlFile, since only successful ones are cached
-                    // and disposed in cleanUp.
+                    // Failed loads release their XmlFile and drop any shortcuts already created,
+                    // since only successful ones are cached and removed in cleanUp.
                     xmlFile.Dispose();
+                    m_pDbManager.removeShortcutData(xmlFileName);
                 }
             }
 
