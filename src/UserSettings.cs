@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
+using Autodesk.Belretec;
 
 namespace Autodesk.Civil3D.ExternalXMLEditor
 {
@@ -47,7 +48,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
           string strSettingsFile = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
           // Must build the same path that Save creates.
           strSettingsFile += @"\Autodesk\C3D ShortcutEditor\";
-          strSettingsFile += "13.9.1308.0";
+          strSettingsFile += AssemblyInformation.ProductVersion;
           strSettingsFile += @"\";
           strSettingsFile += m_fileName;
 
@@ -103,7 +104,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
         }
 
         // make sure the path exist for storing versioned data
-        strSettingsFile = strSettingsFile + @"\" + "13.9.1308.0";
+        strSettingsFile = strSettingsFile + @"\" + AssemblyInformation.ProductVersion;
         if (!Directory.Exists(strSettingsFile))
         {
           Directory.CreateDirectory(strSettingsFile);
