@@ -79,9 +79,9 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
 
             string strLocation = componentValue;
 
-            IUiComponentDbFieldMapping dpcdm_descriptionMapping =
+            IUiComponentDbFieldMapping dependentMapping =
                 UiComponetDBMapping.getUiComponentDBMapping().getMappingByName(m_strDependentColumnName);
-            if (dpcdm_descriptionMapping == null || string.IsNullOrEmpty(dpcdm_descriptionMapping.getUiComponentValue(shortcutData)))
+            if (dependentMapping == null || string.IsNullOrEmpty(dependentMapping.getUiComponentValue(shortcutData)))
             {
                 return bIsValid;
             }
@@ -90,11 +90,11 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
             // without it they give "Site\C:\Data".
             if (m_bPrefix == true)
             {
-                strLocation = dpcdm_descriptionMapping.getUiComponentValue(shortcutData) + "\\" + componentValue;
+                strLocation = dependentMapping.getUiComponentValue(shortcutData) + "\\" + componentValue;
             }
             else
             {
-                strLocation = componentValue + "\\" + dpcdm_descriptionMapping.getUiComponentValue(shortcutData);
+                strLocation = componentValue + "\\" + dependentMapping.getUiComponentValue(shortcutData);
             }
 
             if (!string.IsNullOrEmpty(strLocation))
