@@ -228,7 +228,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
                 return bUndoable;
             }
             // True while at least one command sits on the undo stack.
-            return (bUndoable = m_pEditCommandDispatcher.getUndoStackCount() > 0);
+            return m_pEditCommandDispatcher.getUndoStackCount() > 0;
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Autodesk.Civil3D.ExternalXMLEditor
             {
                 return bRedoable;
             }
-            return (bRedoable = m_pEditCommandDispatcher.getRedoStackCount() > 0);
+            return m_pEditCommandDispatcher.getRedoStackCount() > 0;
         }
 
         private DBManager m_pDbManager;
